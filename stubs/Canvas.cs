@@ -310,6 +310,7 @@ namespace Grasshopper.GUI.Canvas
                 if (attributes.Bounds.Contains(args.CanvasLocation) && attributes.RespondToMouseDown(this, args) != GH_ObjectResponse.Handled && e.Button == MouseButtons.Right)
                 {
                     ToolStripDropDownMenu menu = new ToolStripDropDownMenu();
+                    menu.Closed += delegate { this.Invalidate(); };
                     if (attributes.DocObject.AppendMenuItems(menu))
                     {
                         menu.Show(this, e.Location);
