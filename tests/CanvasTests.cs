@@ -55,8 +55,8 @@ namespace Human.Tests
         [Fact]
         public void PickFromTheArrowsListChangesTheOutput()
         {
-            Assert.Equal(GH_ObjectResponse.Ignore, this.Click(this.LaidOut().RespondToMouseDown, MouseButtons.Right, 5f));
-            Assert.Equal(GH_ObjectResponse.Handled, this.Click(this.LaidOut().RespondToMouseDown, MouseButtons.Left, -10f));
+            Assert.Equal(GH_ObjectResponse.Ignore, this.Click(this.m_selector.Attributes.RespondToMouseDown, MouseButtons.Right, 5f));
+            Assert.Equal(GH_ObjectResponse.Handled, this.Click(this.m_selector.Attributes.RespondToMouseDown, MouseButtons.Left, -10f));
 
             ToolStripDropDown list = ShownDropDown();
             Assert.Equal(new[] { true, false, false }, list.Items.Cast<ToolStripMenuItem>().Select(i => i.Checked));
@@ -81,9 +81,9 @@ namespace Human.Tests
         [Fact]
         public void DoubleClickIsTakenOnTheBodyButNotOnTheButtons()
         {
-            Assert.Equal(GH_ObjectResponse.Handled, this.Click(this.LaidOut().RespondToMouseDoubleClick, MouseButtons.Left, 5f));
-            Assert.Equal(GH_ObjectResponse.Ignore, this.Click(this.LaidOut().RespondToMouseDoubleClick, MouseButtons.Left, -10f));
-            Assert.Equal(GH_ObjectResponse.Ignore, this.Click(this.LaidOut().RespondToMouseDoubleClick, MouseButtons.Left, -30f));
+            Assert.Equal(GH_ObjectResponse.Handled, this.Click(this.m_selector.Attributes.RespondToMouseDoubleClick, MouseButtons.Left, 5f));
+            Assert.Equal(GH_ObjectResponse.Ignore, this.Click(this.m_selector.Attributes.RespondToMouseDoubleClick, MouseButtons.Left, -10f));
+            Assert.Equal(GH_ObjectResponse.Ignore, this.Click(this.m_selector.Attributes.RespondToMouseDoubleClick, MouseButtons.Left, -30f));
         }
 
         [Fact]
