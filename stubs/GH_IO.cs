@@ -43,7 +43,7 @@ namespace GH_IO.Serialization
         public GH_IWriter CreateChunk(string name, int index)
         {
             GH_Chunk chunk = new GH_Chunk();
-            this.m_items[name + "[" + index + "]"] = chunk;
+            this.m_items[ChunkKey(name, index)] = chunk;
             return chunk;
         }
 
@@ -71,8 +71,13 @@ namespace GH_IO.Serialization
         public GH_IReader FindChunk(string name, int index)
         {
             object chunk;
-            this.m_items.TryGetValue(name + "[" + index + "]", out chunk);
+            this.m_items.TryGetValue(ChunkKey(name, index), out chunk);
             return chunk as GH_Chunk;
+        }
+
+        private static string ChunkKey(string name, int index)
+        {
+            return name + "[" + index + "]";
         }
 
         public void AddMessage(string text, GH_Message_Type type)
