@@ -5,6 +5,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
+using System.Linq;
 using System.Windows.Forms;
 using Grasshopper.GUI.Canvas;
 
@@ -99,14 +100,10 @@ namespace Grasshopper.Kernel
         {
         }
 
-        /// <summary>The sources are not on this canvas: each wire comes in from its left edge.</summary>
+        /// <summary>The sources are not on this canvas: their wires come in as one line from its left edge.</summary>
         protected void RenderIncomingWires(Graphics painter, IEnumerable<object> sources, GH_ParamWireDisplay style)
         {
-            if (!this.HasInputGrip || style == GH_ParamWireDisplay.hidden)
-            {
-                return;
-            }
-            foreach (object source in sources)
+            if (this.HasInputGrip && style != GH_ParamWireDisplay.hidden && sources.Any())
             {
                 painter.DrawLine(style == GH_ParamWireDisplay.faint ? Pens.LightGray : Pens.Black, 0f, this.InputGrip.Y, this.InputGrip.X, this.InputGrip.Y);
             }
