@@ -37,6 +37,12 @@ namespace Human.Tests
             selector.ValueIndex = 2;
             selector.ExpireSolution(true);
             Assert.Equal("cherry", Output(selector));
+
+            selector = Selector(new GH_ObjectWrapper("apple"), null, new GH_ObjectWrapper("cherry"));
+            Assert.Equal(new[] { "apple", "", "cherry" }, selector.Values.Select(v => v.Name));
+            selector.ValueIndex = 2;
+            selector.ExpireSolution(true);
+            Assert.Equal("cherry", Output(selector));
         }
 
         [Fact]

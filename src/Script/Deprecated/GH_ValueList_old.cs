@@ -628,7 +628,7 @@ namespace Human.Deprecated
             this.m_values.Clear();
             foreach (IGH_Goo current in this.m_data2)
             {
-                this.m_values.Add(new AH_ValueListItem(current.ToString(), "\"" + current.ToString() + "\"", current));
+                this.m_values.Add(new AH_ValueListItem(Convert.ToString(current), "\"" + Convert.ToString(current) + "\"", current));
             }
             this.CollectVolatileData_Custom();
         }
