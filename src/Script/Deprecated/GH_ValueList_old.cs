@@ -87,9 +87,7 @@ namespace Human.Deprecated
             if ((e.Button == MouseButtons.Left || e.Button == MouseButtons.Right) & this.Button0.Contains(e.CanvasLocation))
             {
                 var menu = new ToolStripDropDownMenu();
-                int lower = 0;
-                int upper = base.Owner.Values.Count - 1;
-                for (int i = lower; i <= upper; i++)
+                for (int i = 0; i < base.Owner.Values.Count; i++)
                 {
                     var item = new ToolStripMenuItem(base.Owner.Values[i].Name);
                     item.Click += ValueMenuItem_Click;
@@ -256,12 +254,12 @@ namespace Human.Deprecated
             }
             if (channel == GH_CanvasChannel.Objects)
             {
-                GH_Capsule gH_Capsule = GH_Capsule.CreateCapsule(base.Bounds, GH_Palette.Normal);
-                gH_Capsule.AddOutputGrip(base.OutputGrip.Y);
-                gH_Capsule.AddInputGrip(base.InputGrip.Y);
-                gH_Capsule.Palette = GH_Palette.Transparent;
-                gH_Capsule.Render(canvas.Graphics, this.Selected, base.Owner.Locked, base.Owner.Hidden);
-                gH_Capsule.Dispose();
+                GH_Capsule capsule = GH_Capsule.CreateCapsule(base.Bounds, GH_Palette.Normal);
+                capsule.AddOutputGrip(base.OutputGrip.Y);
+                capsule.AddInputGrip(base.InputGrip.Y);
+                capsule.Palette = GH_Palette.Transparent;
+                capsule.Render(canvas.Graphics, this.Selected, base.Owner.Locked, base.Owner.Hidden);
+                capsule.Dispose();
                 if (canvas.Viewport.Zoom == 1f)
                 {
                     graphics.TextRenderingHint = GH_TextRenderingConstants.GH_CrispText;
@@ -270,11 +268,11 @@ namespace Human.Deprecated
                 {
                     graphics.TextRenderingHint = GH_TextRenderingConstants.GH_SmoothText;
                 }
-                int num = GH_Canvas.ZoomFadeLow;
-                if (num > 0)
+                int alpha = GH_Canvas.ZoomFadeLow;
+                if (alpha > 0)
                 {
                     GH_PaletteStyle impliedStyle = GH_CapsuleRenderEngine.GetImpliedStyle(GH_Palette.Transparent, this.Selected, base.Owner.Locked, base.Owner.Hidden);
-                    SolidBrush solidBrush = new SolidBrush(Color.FromArgb(num, impliedStyle.Text));
+                    SolidBrush solidBrush = new SolidBrush(Color.FromArgb(alpha, impliedStyle.Text));
                     if (this.m_namebox.Width > 0f)
                     {
                         graphics.DrawString(base.Owner.NickName, GH_FontServer.Standard, solidBrush, this.m_namebox, GH_TextRenderingConstants.NearCenter);
@@ -326,12 +324,12 @@ namespace Human.Deprecated
             array[1] = new PointF(box.X + 0.5f * box.Width, box.Bottom);
             array[2] = new PointF(box.Right, box.Top);
             array[3] = new PointF(box.X, box.Top);
-            int num = GH_Canvas.ZoomFadeLow;
-            LinearGradientBrush linearGradientBrush = new LinearGradientBrush(box, Color.FromArgb(num, 120, 120, 120), Color.FromArgb(num, 25, 25, 25), LinearGradientMode.Vertical);
+            int alpha = GH_Canvas.ZoomFadeLow;
+            LinearGradientBrush linearGradientBrush = new LinearGradientBrush(box, Color.FromArgb(alpha, 120, 120, 120), Color.FromArgb(alpha, 25, 25, 25), LinearGradientMode.Vertical);
             linearGradientBrush.WrapMode = WrapMode.TileFlipXY;
             G.FillPolygon(linearGradientBrush, array);
             linearGradientBrush.Dispose();
-            Pen pen = new Pen(Color.FromArgb(num, Color.Black));
+            Pen pen = new Pen(Color.FromArgb(alpha, Color.Black));
             pen.LineJoin = LineJoin.Round;
             G.DrawPolygon(pen, array);
             pen.Dispose();
@@ -542,16 +540,16 @@ namespace Human.Deprecated
         }
         private int MappedIndex()
         {
-            int num = this.m_index;
-            if (num >= this.m_values.Count)
+            int index = this.m_index;
+            if (index >= this.m_values.Count)
             {
-                num = this.m_values.Count - 1;
+                index = this.m_values.Count - 1;
             }
-            if (num < 0)
+            if (index < 0)
             {
-                num = 0;
+                index = 0;
             }
-            return num;
+            return index;
         }
         public override void AppendAdditionalMenuItems(ToolStripDropDown menu)
         {
@@ -575,9 +573,7 @@ namespace Human.Deprecated
             GH_DocumentObject.Menu_AppendSeparator(menu);
             base.Menu_AppendRuntimeMessages(menu);
             GH_DocumentObject.Menu_AppendSeparator(menu);
-            int lower = 0;
-            int upper = m_values.Count - 1;
-            for (int i = lower; i <= upper; i++)
+            for (int i = 0; i < m_values.Count; i++)
             {
                 ToolStripMenuItem toolStripMenuItem = GH_DocumentObject.Menu_AppendItem(menu, this.m_values[i].Name, new EventHandler(this.Menu_NameClicked), true, i == this.MappedIndex());
                 toolStripMenuItem.Tag = i;
@@ -676,11 +672,11 @@ namespace Human.Deprecated
                     {
                         if (current is IGH_BakeAwareData)
                         {
-                            IGH_BakeAwareData gH_BakeAwareData = (IGH_BakeAwareData)current;
-                            Guid item;
-                            if (gH_BakeAwareData.BakeGeometry(doc, att, out item))
+                            IGH_BakeAwareData bakeAwareData = (IGH_BakeAwareData)current;
+                            Guid id;
+                            if (bakeAwareData.BakeGeometry(doc, att, out id))
                             {
-                                obj_ids.Add(item);
+                                obj_ids.Add(id);
                             }
                         }
                     }
@@ -709,36 +705,32 @@ namespace Human.Deprecated
             writer.SetInt32("ListIndex", this.m_index);
             writer.SetInt32("ListCount", this.m_values.Count);
             writer.SetInt32("UIMode", (int)this.UIMode);
-            int num = 0;
-            int num2 = this.m_values.Count - 1;
-            for (int i = num; i <= num2; i++)
+            for (int i = 0; i < this.m_values.Count; i++)
             {
-                GH_IWriter gH_IWriter = writer.CreateChunk("ListItem", i);
-                gH_IWriter.SetString("Name", this.m_values[i].Name);
-                gH_IWriter.SetString("Expression", this.m_values[i].Expression);
+                GH_IWriter chunk = writer.CreateChunk("ListItem", i);
+                chunk.SetString("Name", this.m_values[i].Name);
+                chunk.SetString("Expression", this.m_values[i].Expression);
             }
             return base.Write(writer);
         }
         public override bool Read(GH_IReader reader)
         {
-            int num = 1;
-            reader.TryGetInt32("UIMode", ref num);
-            this.UIMode = (GH_ValueListMode)num;
+            int uiMode = 1;
+            reader.TryGetInt32("UIMode", ref uiMode);
+            this.UIMode = (GH_ValueListMode)uiMode;
             reader.TryGetInt32("ListIndex", ref this.m_index);
-            int i = reader.GetInt32("ListCount");
+            int count = reader.GetInt32("ListCount");
             this.m_values.Clear();
-            int num2 = 0;
-            int num3 = i - 1;
-            for (int j = num2; j <= num3; j++)
+            for (int j = 0; j < count; j++)
             {
-                GH_IReader gH_IReader = reader.FindChunk("ListItem", j);
-                if (gH_IReader == null)
+                GH_IReader chunk = reader.FindChunk("ListItem", j);
+                if (chunk == null)
                 {
                     reader.AddMessage("Missing chunk for List Value: " + j.ToString(), GH_Message_Type.warning);
                 }
                 else
                 {
-                    this.m_values.Add(new AH_ValueListItem(gH_IReader.GetString("Name"), gH_IReader.GetString("Expression")));
+                    this.m_values.Add(new AH_ValueListItem(chunk.GetString("Name"), chunk.GetString("Expression")));
                 }
             }
             return base.Read(reader);
