@@ -172,7 +172,7 @@ namespace Human.Deprecated
             if (!base.Owner.NickName.Equals("List", System.StringComparison.Ordinal))
             {
                 int namewidth = GH_FontServer.StringWidth(base.Owner.NickName, GH_FontServer.Standard);
-                this.m_namebox.Width = (float)(namewidth + 10);
+                this.m_namebox.Width = namewidth + 10;
                 this.m_namebox.X = this.m_namebox.X + 10f;
             }
             int max = 0;
@@ -184,7 +184,7 @@ namespace Human.Deprecated
                     max = System.Math.Max(max, GH_FontServer.StringWidth(current.Name, GH_FontServer.StandardItalic));
                 }
             }
-            this.m_itemboxes.Add(new RectangleF(this.m_namebox.Right + 10f, this.m_namebox.Top, (float)(max + 10), this.m_namebox.Height));
+            this.m_itemboxes.Add(new RectangleF(this.m_namebox.Right + 10f, this.m_namebox.Top, max + 10, this.m_namebox.Height));
             switch (base.Owner.UIMode)
             {
                 case GH_ValueListMode.DropDown:
@@ -210,12 +210,12 @@ namespace Human.Deprecated
                 }
             }
             max += 20;
-            this.m_namebox = new RectangleF(base.Pivot.X + 5f, base.Pivot.Y + 5f, (float)max, 0f);
+            this.m_namebox = new RectangleF(base.Pivot.X + 5f, base.Pivot.Y + 5f, max, 0f);
             if (!base.Owner.NickName.Equals("List", System.StringComparison.Ordinal))
             {
                 int namewidth = GH_FontServer.StringWidth(base.Owner.NickName, GH_FontServer.Standard);
                 max = System.Math.Max(max, namewidth);
-                this.m_namebox.Width = (float)max;
+                this.m_namebox.Width = max;
                 this.m_namebox.Height = 16f;
             }
             float y = Grasshopper.Utility.TernaryIf<float>(this.m_namebox.Height == 0f, this.m_namebox.Bottom, this.m_namebox.Bottom + 5f);
@@ -225,7 +225,7 @@ namespace Human.Deprecated
                 {
                     AH_ValueListItem current = enumerator.Current;
                     
-                    var new_rect = new RectangleF(this.m_namebox.Left, y, (float)max, 20f);
+                    var new_rect = new RectangleF(this.m_namebox.Left, y, max, 20f);
                     
                     this.m_itemboxes.Add(new_rect);
 
@@ -234,7 +234,7 @@ namespace Human.Deprecated
             }
             if (m_itemboxes.Count == 0)
             {
-                this.m_itemboxes.Add(new RectangleF(this.m_namebox.Left, y, (float)max, 20f));
+                this.m_itemboxes.Add(new RectangleF(this.m_namebox.Left, y, max, 20f));
             }
             base.Bounds = RectangleF.Union(this.m_namebox, this.m_itemboxes[this.m_itemboxes.Count - 1]);
             var bb = Bounds;
@@ -715,7 +715,7 @@ namespace Human.Deprecated
         }
         public override bool Read(GH_IReader reader)
         {
-            int uiMode = 1;
+            int uiMode = (int)GH_ValueListMode.DropDown;
             reader.TryGetInt32("UIMode", ref uiMode);
             this.UIMode = (GH_ValueListMode)uiMode;
             reader.TryGetInt32("ListIndex", ref this.m_index);
