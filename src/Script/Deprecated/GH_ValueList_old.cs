@@ -176,13 +176,9 @@ namespace Human.Deprecated
                 this.m_namebox.X = this.m_namebox.X + 10f;
             }
             int max = 0;
-            using (var enumerator = base.Owner.Values.GetEnumerator())
+            foreach (AH_ValueListItem current in base.Owner.Values)
             {
-                while (enumerator.MoveNext())
-                {
-                    AH_ValueListItem current = enumerator.Current;
-                    max = System.Math.Max(max, GH_FontServer.StringWidth(current.Name, GH_FontServer.StandardItalic));
-                }
+                max = System.Math.Max(max, GH_FontServer.StringWidth(current.Name, GH_FontServer.StandardItalic));
             }
             this.m_itemboxes.Add(new RectangleF(this.m_namebox.Right + 10f, this.m_namebox.Top, max + 10, this.m_namebox.Height));
             switch (base.Owner.UIMode)
@@ -201,13 +197,9 @@ namespace Human.Deprecated
         private void LayoutMultiple()
         {
             int max = 0;
-            using (var enumerator = base.Owner.Values.GetEnumerator())
+            foreach (AH_ValueListItem current in base.Owner.Values)
             {
-                while (enumerator.MoveNext())
-                {
-                    AH_ValueListItem current = enumerator.Current;
-                    max = System.Math.Max(max, GH_FontServer.StringWidth(current.Name, GH_FontServer.StandardItalic));
-                }
+                max = System.Math.Max(max, GH_FontServer.StringWidth(current.Name, GH_FontServer.StandardItalic));
             }
             max += 20;
             this.m_namebox = new RectangleF(base.Pivot.X + 5f, base.Pivot.Y + 5f, max, 0f);
@@ -219,18 +211,13 @@ namespace Human.Deprecated
                 this.m_namebox.Height = 16f;
             }
             float y = Grasshopper.Utility.TernaryIf<float>(this.m_namebox.Height == 0f, this.m_namebox.Bottom, this.m_namebox.Bottom + 5f);
-            using (var enumerator = base.Owner.Values.GetEnumerator())
+            foreach (AH_ValueListItem current in base.Owner.Values)
             {
-                while (enumerator.MoveNext())
-                {
-                    AH_ValueListItem current = enumerator.Current;
-                    
-                    var new_rect = new RectangleF(this.m_namebox.Left, y, max, 20f);
-                    
-                    this.m_itemboxes.Add(new_rect);
+                var new_rect = new RectangleF(this.m_namebox.Left, y, max, 20f);
+                
+                this.m_itemboxes.Add(new_rect);
 
-                    y += 20f;
-                }
+                y += 20f;
             }
             if (m_itemboxes.Count == 0)
             {
@@ -662,31 +649,19 @@ namespace Human.Deprecated
             {
                 att = doc.CreateDefaultAttributes();
             }
-            IEnumerator enumerator = this.m_data.GetEnumerator();
-            try
+            foreach (object current in this.m_data)
             {
-                while (enumerator.MoveNext())
+                if (current != null)
                 {
-                    object current = enumerator.Current;
-                    if (current != null)
+                    if (current is IGH_BakeAwareData)
                     {
-                        if (current is IGH_BakeAwareData)
+                        IGH_BakeAwareData bakeAwareData = (IGH_BakeAwareData)current;
+                        Guid id;
+                        if (bakeAwareData.BakeGeometry(doc, att, out id))
                         {
-                            IGH_BakeAwareData bakeAwareData = (IGH_BakeAwareData)current;
-                            Guid id;
-                            if (bakeAwareData.BakeGeometry(doc, att, out id))
-                            {
-                                obj_ids.Add(id);
-                            }
+                            obj_ids.Add(id);
                         }
                     }
-                }
-            }
-            finally
-            {
-                if (enumerator is IDisposable)
-                {
-                    (enumerator as IDisposable).Dispose();
                 }
             }
         }
